@@ -103,6 +103,15 @@ public class GameTests
     }
 
     [Fact]
+    public void TheGunWrapsAroundTheScreenSides()
+    {
+        Do("play", "tap");
+        ui.Gun.transform.position = new Vector3(3.3f, 1, 0);
+        Engine.Frame();
+        Assert.True(ui.Gun.transform.position.x < -3);
+    }
+
+    [Fact]
     public void ATapWithNoAmmoShowsTheNoAmmoPanelAndShootsNothing()
     {
         Do("play", "tap");
