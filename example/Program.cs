@@ -43,7 +43,6 @@ public static class Program
         string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         float seconds = words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 0;
-        Button button = buttons.Find(b => b.name == words[0] && b.enabled && b.gameObject.activeInHierarchy);
         switch (words[0])
         {
             case "tap": case "hold": Hold(Input.held, KeyCode.Mouse0, seconds); break;
@@ -53,6 +52,7 @@ public static class Program
                 if (fireButton && fireButton.activeInHierarchy) Hold(CrossPlatformInputManager.held, "fire", 0);
                 break;
             default:
+                Button button = buttons.Find(b => b.name == words[0] && b.enabled && b.gameObject.activeInHierarchy);
                 if (button)
                 {
                     button.onClick.Invoke();
