@@ -60,6 +60,8 @@ public class Fire : MonoBehaviour
 
     public static List<Spawners> spawners;
 
+    private UnityEngine.Events.UnityAction playGameListener;
+
     private void Start()
     {
 
@@ -95,7 +97,7 @@ public class Fire : MonoBehaviour
         ammoLeft = Maxammo;
 
 
-        body.centerOfMass = COM.position;
+        body.centerOfMass = transform.InverseTransformPoint(COM.position);
 
 
         waitFire = fireRate;
@@ -111,12 +113,17 @@ public class Fire : MonoBehaviour
             UIScript.playGame = new UnityEngine.Events.UnityEvent();
         }
 
-        UIScript.playGame.AddListener(() =>
+        UIScript.playGame.AddListener(playGameListener = () =>
         {
             StartCoroutine(StartGame());
         });
 
 
+    }
+
+    private void OnDestroy()
+    {
+        UIScript.playGame.RemoveListener(playGameListener);
     }
 
      IEnumerator StartGame()
@@ -271,8 +278,10 @@ public class Fire : MonoBehaviour
     }
     void Reset()
     {
-        FirePanel.SetActive(false);
-        NoAmmoPanel.SetActive(false);
+        if (FirePanel)
+            FirePanel.SetActive(false);
+        if (NoAmmoPanel)
+            NoAmmoPanel.SetActive(false);
     }
 
 

@@ -42,6 +42,8 @@ public class UIScript : MonoBehaviour
 
     static Action<bool> ou;
 
+    UnityEngine.Events.UnityAction startGameListener;
+
     void Start()
     {
         countRate++;
@@ -72,7 +74,7 @@ public class UIScript : MonoBehaviour
         {
             StartGame = new UnityEngine.Events.UnityEvent();
         }
-        StartGame.AddListener(() =>
+        StartGame.AddListener(startGameListener = () =>
         {
             StartGameNow();
 
@@ -121,6 +123,11 @@ public class UIScript : MonoBehaviour
         }
         
 
+    }
+
+    void OnDestroy()
+    {
+        StartGame.RemoveListener(startGameListener);
     }
     
     

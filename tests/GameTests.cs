@@ -92,7 +92,9 @@ public class GameTests
     [Fact]
     public void EachShotTakesABulletAndPushesTheGunUp()
     {
+        Resources.Load<GameObject>("Guns/Pistol").transform.Find("COM").localPosition = new Vector3(-.2f, 0, 0);
         Do("play");
+        Assert.Equal(-.2f, Gun.body.centerOfMass.x, 3);
         Assert.Equal(RigidbodyConstraints2D.FreezeAll, Gun.body.constraints);
         Do("tap");
         Assert.Equal(RigidbodyConstraints2D.None, Gun.body.constraints);
@@ -116,10 +118,13 @@ public class GameTests
     {
         Do("play", "tap");
         Fire.ammoLeft = 0;
+        Gun.FirePanel = null;
         Do("wait .7", "tap");
         Assert.True(ui.GNoAmmoPanel.activeSelf);
         Assert.True(Gun.body.velocity.y < 0);
         Assert.Contains("ammo=0", Status);
+        Do("wait .1");
+        Assert.False(ui.GNoAmmoPanel.activeSelf);
     }
 
     [Fact]

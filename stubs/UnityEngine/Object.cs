@@ -110,7 +110,11 @@ namespace UnityEngine
         {
             base.Kill();
             transform.parent = null;
-            foreach (Component c in components) c.Kill();
+            foreach (Component c in components)
+            {
+                if (c is Behaviour b && b.started) Engine.Send(b, "OnDestroy");
+                c.Kill();
+            }
             foreach (Transform child in transform.children.ToList()) child.gameObject.Kill();
         }
     }
@@ -156,6 +160,8 @@ namespace UnityEngine
         }
 
         public Vector3 right => rotation * new Vector3(1, 0, 0);
+
+        public Vector3 InverseTransformPoint(Vector3 point) => Quaternion.Inverse(rotation) * (point - position);
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => localRotation = localRotation * Quaternion.Euler(new Vector3(0, 0, zAngle));
     }
