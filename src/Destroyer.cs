@@ -12,22 +12,22 @@ public class Destroyer : MonoBehaviour {
 		
 	}
 
-    private void OnTriggerEnter2D(Collider2D d2)
+    private void OnTriggerEnter2D(Collider2D other)
     {
-        if (d2.tag == "Bullet" || d2.tag == "Coins" || d2.tag == "Finish")
+        if (other.tag == "Bullet" || other.tag == "Coins" || other.tag == "Finish")
         {
-            if (d2.transform.parent == null || d2.transform.parent.childCount > 1)
+            if (other.transform.parent == null || other.transform.parent.childCount > 1)
             {
-                Destroy(d2.gameObject);
+                Destroy(other.gameObject);
             }
             else
             {
-                Destroy(d2.transform.parent.gameObject);
+                Destroy(other.transform.parent.gameObject);
             }
         }
-        if(d2.tag == "Lift")
+        if(other.tag == "Lift")
         {
-            Destroy(d2.transform.parent.gameObject);
+            Destroy(other.transform.parent.gameObject);
         }
     }
 }

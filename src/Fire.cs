@@ -286,46 +286,46 @@ public class Fire : MonoBehaviour
 
 
 
-    void OnTriggerEnter2D(Collider2D colll)
+    void OnTriggerEnter2D(Collider2D other)
     {
 
-        if (colll.tag == "Bullet")
+        if (other.tag == "Bullet")
         {
-            Instantiate(BulletGained, colll.transform.position, Quaternion.identity);
+            Instantiate(BulletGained, other.transform.position, Quaternion.identity);
             asource.PlayOneShot(Reload);
-            if (colll.transform.parent == null || colll.transform.parent.childCount > 1)
+            if (other.transform.parent == null || other.transform.parent.childCount > 1)
             {
-                Destroy(colll.gameObject);
+                Destroy(other.gameObject);
             }
             else
             {
-                Destroy(colll.transform.root.gameObject);
+                Destroy(other.transform.root.gameObject);
             }
             ammoLeft = Maxammo;
         }
-        if (colll.tag == "Coins")
+        if (other.tag == "Coins")
         {
-            Instantiate(CoinsCollets, colll.transform.position, Quaternion.identity);
+            Instantiate(CoinsCollets, other.transform.position, Quaternion.identity);
 
             asource.PlayOneShot(CoinCollect);
 
-            if (colll.transform.parent == null || colll.transform.parent.childCount > 1)
+            if (other.transform.parent == null || other.transform.parent.childCount > 1)
             {
-                Destroy(colll.gameObject);
+                Destroy(other.gameObject);
             }
             else
             {
-                Destroy(colll.transform.root.gameObject);
+                Destroy(other.transform.root.gameObject);
             }
             coins++;
         }
 
 
-        if (colll.tag == "Lift")
+        if (other.tag == "Lift")
         {
             body.velocity = new Vector2(body.velocity.x, 0);
             body.AddForce(Vector3.up * GunPower, ForceMode2D.Impulse);
-            Destroy(colll.transform.root.gameObject);
+            Destroy(other.transform.root.gameObject);
         }
 
 

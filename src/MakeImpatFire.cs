@@ -16,17 +16,17 @@ public class MakeImpatFire : MonoBehaviour
     {
 	}
 
-    void OnTriggerEnter2D(Collider2D lider)
+    void OnTriggerEnter2D(Collider2D other)
     {
-        if (lider.tag == "Beam")
+        if (other.tag == "Beam")
         {
-            Destroy(lider.transform.root.gameObject,1);
+            Destroy(other.transform.root.gameObject,1);
         }
        
 
-    else if(lider.tag == "Finish")
+    else if(other.tag == "Finish")
         {
-            Destroy(lider.transform.root.gameObject);
+            Destroy(other.transform.root.gameObject);
         }
     }
 
