@@ -49,7 +49,7 @@ public class Fire : MonoBehaviour
    [HideInInspector]
     public int coins;
 
-    private bool oncce;
+    private bool once;
     private Animator anim;
 
     private float waitFire;
@@ -159,7 +159,7 @@ public class Fire : MonoBehaviour
         if (body.constraints == RigidbodyConstraints2D.FreezeAll && Input.anyKeyDown && !DummyGun)
         {
 
-            oncce = false;
+            once = false;
             body.constraints = RigidbodyConstraints2D.None;
         }
 
@@ -185,10 +185,10 @@ public class Fire : MonoBehaviour
                 transform.position = new Vector3(xBoundRight, transform.position.y, transform.position.z);
             }
 
-            if (!oncce && !DummyGun)
+            if (!once && !DummyGun)
                 if (transform.position.y < Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).y)
                 {
-                    oncce = true;
+                    once = true;
                     GameOver();
                 }
         }
@@ -219,13 +219,13 @@ public class Fire : MonoBehaviour
             insObj.GetComponentInChildren<Rigidbody2D>().AddForce(BINSPOS.transform.right * 15f, ForceMode2D.Impulse);
 
 
-            GameObject trailL = Instantiate(FireBurst, IPOS.transform.position, IPOS.transform.rotation);
-            GameObject trailA = Instantiate(Beam, IPOS.transform.position, IPOS.transform.rotation);
+            GameObject fireBurst = Instantiate(FireBurst, IPOS.transform.position, IPOS.transform.rotation);
+            GameObject beam = Instantiate(Beam, IPOS.transform.position, IPOS.transform.rotation);
 
 
-            Destroy(trailL, 0.1f);
+            Destroy(fireBurst, 0.1f);
 
-            trailA.GetComponentInChildren<Rigidbody2D>().AddForce(-firePoint.right * 15f, ForceMode2D.Impulse);
+            beam.GetComponentInChildren<Rigidbody2D>().AddForce(-firePoint.right * 15f, ForceMode2D.Impulse);
 
 
             ammoLeft--;
@@ -256,7 +256,7 @@ public class Fire : MonoBehaviour
                 }
             }
         }
-        else if (!DummyGun && Input.anyKey && waitFire > fireRate && ammoLeft <= 0 && waitFire > fireRate)
+        else if (!DummyGun && Input.anyKey && waitFire > fireRate && ammoLeft <= 0)
         {
             waitFire = 0;
             if (NoAmmoPanel)
@@ -334,9 +334,9 @@ public class Fire : MonoBehaviour
 
     void SpawnThings()
     {
-        foreach (Spawners a in spawners)
+        foreach (Spawners spawner in spawners)
         {
-            a.Instante();
+            spawner.Instante();
         }
     }
 
