@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using System;
 
 public class UIScript : MonoBehaviour
 {
@@ -39,8 +38,6 @@ public class UIScript : MonoBehaviour
     public static UnityEngine.Events.UnityEvent playGame = null;
 
     static int countRate;
-
-    static Action<bool> ou;
 
     UnityEngine.Events.UnityAction startGameListener;
 
@@ -113,11 +110,11 @@ public class UIScript : MonoBehaviour
         {
             gameover = false;
             CountDown.stop = false;
-            Vector3 tt = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+            Vector3 screenCenter = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
 
             Fire.ammoLeft = Gun.GetComponent<Fire>().Maxammo;
             Gun.GetComponent<Fire>().coins = PlayerPrefs.GetInt("Coins", 0);
-            Gun.transform.position = tt + new Vector3(0, 0, 10);
+            Gun.transform.position = screenCenter + new Vector3(0, 0, 10);
             Gun.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 90));
             AdCallerScript.watched = false;
         }
@@ -166,8 +163,8 @@ public class UIScript : MonoBehaviour
         for (int i = 0; i < fire.Maxammo; i++)
         {
 
-            GameObject bllet = Instantiate(bulletTracer, bulletLeftParent.transform);
-            bllet.name = "" + (i + 1);
+            GameObject bullet = Instantiate(bulletTracer, bulletLeftParent.transform);
+            bullet.name = "" + (i + 1);
 
 
         }
@@ -250,15 +247,15 @@ public class UIScript : MonoBehaviour
         var subject = "Share App";
         var body = "https://play.google.com/store/apps/details?id=" + Application.identifier;
         // Then show android share overlay
-        var sub = new AndroidJavaClass("android.content.Intent");
+        var intentClass = new AndroidJavaClass("android.content.Intent");
         var intent = new AndroidJavaObject("android.content.Intent");
-        intent.Call<AndroidJavaObject>("setAction", sub.GetStatic<string>("ACTION_SEND"));
+        intent.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
         intent.Call<AndroidJavaObject>("setType", "text/plain");
-        intent.Call<AndroidJavaObject>("putExtra", sub.GetStatic<string>("EXTRA_SUBJECT"), subject);
-        intent.Call<AndroidJavaObject>("putExtra", sub.GetStatic<string>("EXTRA_TEXT"), body);
+        intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
+        intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), body);
         var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         var currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-        var chooser = sub.CallStatic<AndroidJavaObject>("createChooser", intent, "Share Via");
+        var chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intent, "Share Via");
         currentActivity.Call("startActivity", chooser);
     }
 }
