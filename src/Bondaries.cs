@@ -10,13 +10,13 @@ public class Bondaries : MonoBehaviour {
 	void Start () {
         maxY = -1;
         mainCam = Camera.main;
-        Vector3 up = mainCam.ScreenToWorldPoint(new Vector3(0, Screen.height / 2, 0));
+        Vector3 left = mainCam.ScreenToWorldPoint(new Vector3(0, Screen.height / 2, 0));
         Vector3 right = mainCam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height / 2, 0));
         Vector3 top = mainCam.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height, 0));
         Vector3 bottom = mainCam.ScreenToWorldPoint(bottomBar.position);
         maxY = top.y;
         
-        transform.GetChild(0).position = up;
+        transform.GetChild(0).position = left;
         transform.GetChild(1).position = right;
         transform.GetChild(2).position = top;
         transform.GetChild(3).position = bottom;

@@ -8,7 +8,7 @@ public class FollowGun : MonoBehaviour
     public GameObject Gun;
     private Fire fire;
     private Rigidbody2D body;
-    bool move, moveSLow;
+    bool move, moveSlow;
 
 
     private void Start()
@@ -50,7 +50,7 @@ public class FollowGun : MonoBehaviour
                 { move = false; }
                 else if (Gun.transform.position.y <= transform.position.y - 3.5f)
                 {
-                    moveSLow = true;
+                    moveSlow = true;
                 }
                 else
                 {
@@ -62,7 +62,7 @@ public class FollowGun : MonoBehaviour
                     body.velocity = Vector2.zero;
                     body.AddForce(fire.GunPower * Vector2.up * 55, ForceMode2D.Force);
                 }
-                else if (moveSLow)
+                else if (moveSlow)
                 {
                     print("Forcing");
                     body.velocity = Vector2.zero;

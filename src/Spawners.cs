@@ -53,8 +53,7 @@ public class Spawners : MonoBehaviour
 
         if (go != null)
         {
-            GameObject insObj = Instantiate(go, transform.position - new Vector3(0, 0, -10), transform.rotation);
-            transform.position += new Vector3(0, 0, 0);
+            Instantiate(go, transform.position - new Vector3(0, 0, -10), transform.rotation);
         }
     }
 }
